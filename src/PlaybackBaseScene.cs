@@ -97,7 +97,7 @@ public class PlaybackBaseScene : MonoBehaviour {
 	{
 		// Playback runs at one eighth speed.
 		_droidPlayer.SetSpeed(0.125f);
-		Debug.Log("Setting play back speed to 0.25");
+		Debug.Log("Setting play back speed to 0.125");
 		_droidPlayer.Play();
 	}
  

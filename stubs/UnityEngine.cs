@@ -165,8 +165,7 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 		public Quaternion rotation = Quaternion.identity;
 
-		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
-		public int childCount { get { return children.Count; } }
+		public Transform parent { get { return parentTransform; } }
 
 		public Vector3 position
 		{
@@ -516,8 +515,6 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public virtual int width { get { return 0; } }
-		public virtual int height { get { return 0; } }
 	}
 
 	public struct WebCamDevice
@@ -541,8 +538,8 @@ namespace UnityEngine
 		}
 
 		public float requestedFPS;
-		public override int width { get { return playing ? 1280 : 16; } }
-		public override int height { get { return playing ? 720 : 16; } }
+		public int width { get { return playing ? 1280 : 16; } }
+		public int height { get { return playing ? 720 : 16; } }
 
 		public void Play()
 		{

@@ -28,6 +28,7 @@ public class PattingTests
 		Assert.Equal(3, Host.Count(asking, "AudioSource Bark"));
 		Assert.Contains("NatCamPreview CamImage applied with Rotation_0", asking);
 		Assert.Null(GameObject.Find("Woofy"));
+		Assert.NotNull(GameObject.Find("WoofyFace"));
 		Assert.Equal("3", Host.Text("PatCount"));
 
 		Assert.Contains("Times dog patted: 1\nAudioSource Bark", Host.Do("pat"));
