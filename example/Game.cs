@@ -64,8 +64,9 @@ public static partial class Game
 				Show();
 				break;
 			case "tap":
-				var button = GameObject.Find(words[1]);
-				if (button != null && button.GetComponent<Button>() != null) button.GetComponent<Button>().onClick.Invoke();
+				var found = GameObject.Find(words[1]);
+				var button = found != null ? found.GetComponent<Button>() : null;
+				if (button != null) button.onClick.Invoke();
 				else Console.WriteLine("No active button " + words[1]);
 				Frames(1);
 				break;
