@@ -237,7 +237,7 @@ public class CamRecord : NatCamBehaviour
 
             // This branch is checked first, so when the two targets are equal the dog pees instead
             // of the cymbal playing.
-            if (timesPatted == triggerPats)
+            if (timesPatted == triggerPats && timesPatted <= pattingScene.NumberOfPats)
             {
                 if (woofyAudio != null)
                 {
@@ -261,7 +261,7 @@ public class CamRecord : NatCamBehaviour
                 Invoke("PlayCymbal", 0.7f);
                 woofyFace.SendMessage("Pat");
             }
-            else if (timesPatted < triggerPats)
+            else if (timesPatted < triggerPats && timesPatted < pattingScene.NumberOfPats)
             {
                 if (woofyAudio != null)
                 {

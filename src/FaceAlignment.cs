@@ -19,6 +19,7 @@ public class FaceAlignment : MonoBehaviour
                 // Lifting all fingers resets both modes, so the next touch starts a new gesture.
                 resizing = false;
                 moving = false;
+                CancelInvoke("StartMoving");
                 break;
             case 1:
                 Move();

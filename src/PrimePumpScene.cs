@@ -83,7 +83,10 @@ public class PrimePumpScene : MonoBehaviour {
  
 		// The short wait lets the route change to headphones take effect before the signal plays.
 		yield return new WaitForSeconds(0.2f);
-		_sourcePrime.Play();
+		// A release during the wait has already run the stop, so the signal must not start after it.
+		if(!_signalStopping){
+			_sourcePrime.Play();
+		}
 	}
  
 	IEnumerator CrSignalPrimeStop(){

@@ -134,7 +134,8 @@ namespace UnityEngine
 	{
 		internal bool started;
 
-		public void Invoke(string methodName, float time) { PlayerLoop.After(this, time, () => Call(methodName, null)); }
+		public void Invoke(string methodName, float time) { PlayerLoop.After(this, time, () => Call(methodName, null), methodName); }
+		public void CancelInvoke(string methodName) { PlayerLoop.Cancel(this, methodName); }
 
 		public void StartCoroutine(IEnumerator routine) { PlayerLoop.Step(this, routine); }
 
@@ -198,7 +199,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> toDestroy = new List<Object>();
 		internal static string sceneToLoad;
-		static readonly List<Tuple<MonoBehaviour, double, Action>> timers = new List<Tuple<MonoBehaviour, double, Action>>();
+		static readonly List<Tuple<MonoBehaviour, double, Action, string>> timers = new List<Tuple<MonoBehaviour, double, Action, string>>();
 
 		public static void Reset()
 		{
@@ -246,9 +247,14 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void After(MonoBehaviour owner, double seconds, Action run)
+		internal static void After(MonoBehaviour owner, double seconds, Action run, string methodName = null)
 		{
-			timers.Add(Tuple.Create(owner, Time.now + seconds, run));
+			timers.Add(Tuple.Create(owner, Time.now + seconds, run, methodName));
+		}
+
+		internal static void Cancel(MonoBehaviour owner, string methodName)
+		{
+			timers.RemoveAll(t => ReferenceEquals(t.Item1, owner) && t.Item4 == methodName);
 		}
 
 		internal static void Step(MonoBehaviour owner, IEnumerator routine)
@@ -431,6 +437,9 @@ namespace UnityEngine
 
 		public bool isDone { get { return true; } }
 		public byte[] bytes { get; private set; }
+
+		// Nothing native is held here; the engine's request frees its buffers.
+		public void Dispose() { }
 	}
 
 	public static class Random

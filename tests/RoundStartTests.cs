@@ -22,6 +22,11 @@ public class RoundStartTests
 		Assert.Contains("BypassAudioSource PrimeSignal plays on headphones, stream Emote\nBypassAudioSource PrimeSignal stops\nAudio route: speaker\nScene Spinning", log);
 		Assert.Equal(1, Host.Count(log, "PrimeSignal plays"));
 		Assert.Equal(1, Host.Count(log, "Scene Spinning"));
+
+		// A tap shorter than the route change must not leave the signal sounding.
+		var tap = Host.Do("scene PrimePump", "press 0.1", "wait 3");
+		Assert.DoesNotContain("plays", tap);
+		Assert.Contains("Scene Spinning", tap);
 	}
 
 	[Fact]

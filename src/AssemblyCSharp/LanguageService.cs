@@ -175,6 +175,7 @@ namespace AssemblyCSharp
             string line;
                     
             var file = new StreamReader(new MemoryStream(reader.bytes));
+            reader.Dispose();
            
             using (file)
             {
