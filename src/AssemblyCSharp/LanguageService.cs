@@ -45,9 +45,7 @@ namespace AssemblyCSharp
 
         public IList<string> GetAvailableLanguages()
         {
-            var availableLines = ReadLanguageLinesFromFile();
-
-            return GetAvailableLanguages(availableLines);
+            return GetAvailableLanguages(ReadLanguageLinesFromFile());
         }
 
         private void InitLanguages()
@@ -150,20 +148,16 @@ namespace AssemblyCSharp
         /// </summary>
         private IList<string> GetAvailableLanguages(IList<LanguageLine> languageLines)
         {
-            var availableLanguages = languageLines.Select(x => x.Language).Distinct().ToList();
-
-            return availableLanguages;
+            return languageLines.Select(x => x.Language).Distinct().ToList();
         }
 
         private IList<LanguageLine> ReadLanguageLinesFromFile()
         {
             IList<LanguageLine> languageLines = new List<LanguageLine>();
             
-            var path = string.Empty;
-            
             // This is the Android path into the packaged APK assets, so the file is only found
             // there.
-            path = @"jar:file://" + Application.dataPath + "!/assets/";
+            var path = @"jar:file://" + Application.dataPath + "!/assets/";
             path = Path.Combine(path, "locales.txt");
             var reader = new WWW(path);
             
