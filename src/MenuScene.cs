@@ -46,7 +46,7 @@ public class MenuScene : MonoBehaviour
 			}
 		} else {
 			DismissWarning ();
-		};
+		}
 
 		sceneNavigation = (SceneNavigation)FindObjectOfType(typeof(SceneNavigation));
         FileHelpers.CleanUpMoviesFiles();

@@ -25,8 +25,8 @@ public class TestWebSloMoCapture : MonoBehaviour
         // sizing waits for a width above 100.
         if (!webCamIsInit && _webCamTexture.width > 100)
         {
-            float ratio = (float)_webCamTexture.height / (float)_webCamTexture.width;
-            float ratioW = (float)_webCamTexture.width / (float)_webCamTexture.height;
+            float ratio = (float)_webCamTexture.height / _webCamTexture.width;
+            float ratioW = (float)_webCamTexture.width / _webCamTexture.height;
 
             var rt = gameObject.GetComponent<RectTransform>();
             // Fits the width to the screen, then grows both axes by the same ratio if the height

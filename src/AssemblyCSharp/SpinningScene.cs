@@ -255,7 +255,7 @@ namespace AssemblyCSharp
 			// With 60 clicks per revolution, 3.14s per turn gives a period of about 0.052s.
 			period = p / clicksPerRevolution;
  
-			float dogSpeed = 1f * yGyro;
+			float dogSpeed = yGyro;
  
 			if(dogSpeed > 2f) dogSpeed = 2f;
 			// The 0.7 floor holds except while slowing, where the floor drops to 0.5.
