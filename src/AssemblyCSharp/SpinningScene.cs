@@ -34,7 +34,7 @@ namespace AssemblyCSharp
 		/// </summary>
 		private float degreesMoved;
  
-		private float maximumspinSpeed = 750f;
+		private float maximumSpinSpeed = 750f;
 		private float minimumSpinSpeed = 400f;
 		private float minimumSlowingSpeed = 300f;
  
@@ -146,7 +146,7 @@ namespace AssemblyCSharp
 		}
  
 		/// <summary>
-		/// Witing for the device to be spun.
+		/// Waiting for the device to be spun.
 		/// </summary>
 		private void WaitForSpin(){
 			Input.gyro.enabled = true;
@@ -246,14 +246,14 @@ namespace AssemblyCSharp
  
 			// Seconds per revolution, e.g. 2 rad/s is about 114.6 deg/s, giving about 3.14s; a
 			// zero rate divides to infinity, which the cap below limits to 0.5s.
-			float p = 360 / spinSpeed; 
+			float secondsPerRevolution = 360 / spinSpeed; 
  
 			if(Time.time > nextActionTime){
 				nextActionTime += period;
 			}
  
 			// With 60 clicks per revolution, 3.14s per turn gives a period of about 0.052s.
-			period = p / clicksPerRevolution;
+			period = secondsPerRevolution / clicksPerRevolution;
  
 			float dogSpeed = yGyro;
  
