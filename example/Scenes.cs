@@ -1,4 +1,4 @@
-// The scenes as the scene files would hold them (shared/scenes.md): the objects each script looks up,
+// The scenes as the scene files would hold them: the objects each script looks up,
 // their fields and button events, and where each scene's SceneNavigation leads.
 using System;
 using System.Linq;
