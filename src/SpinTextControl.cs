@@ -43,7 +43,7 @@ public class SpinTextControl : MonoBehaviour
 		switch (spinState) {
 			case SpinState.Stationary:
 				// Reapplied every frame, keeping the label at rest once faded out.
-				rectTransform.localScale = new Vector3(1f, 1f, 1f);
+				rectTransform.localScale = Vector3.one;
 				rectTransform.rotation = Quaternion.identity;
 				newValueToSet = 0f;
 			break;
@@ -80,7 +80,7 @@ public class SpinTextControl : MonoBehaviour
 			case SpinState.PulseIn:
 				newValueToSet -= Time.deltaTime;
 				if (newValueToSet <= 1f) {
-					rectTransform.localScale = new Vector3(1f, 1f, 1f);
+					rectTransform.localScale = Vector3.one;
 					numberOfPulses++;
 					// After the second pulse, the cycle returns to a fresh rotation.
 					if (numberOfPulses == 2) {
